@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using DibalImageDemoCSharp;
@@ -18,16 +21,18 @@ namespace DibalImageDemoCSharp.Tests
 	public abstract class FormTest : IDisposable
 	{
 		protected readonly Form1 form = new Form1();
+		protected readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
 
 		protected FormTest()
 		{
 			form.Show();
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			form.Close();
 			form.Dispose();
+			Directory.Delete(folder, true);
 		}
 
 		protected T Field<T>(string name)
@@ -49,6 +54,52 @@ namespace DibalImageDemoCSharp.Tests
 		{
 			Field<TextBox>("txtImgNScales").Text = count;
 			Click("btnImgGenerateScales");
+		}
+
+		protected void SetImage(string path, string id, string type)
+		{
+			DataRow row = Table("Images").Rows[0];
+			row["ImgPath"] = path;
+			row["ImgId"] = id;
+			row["ImgType"] = type;
+		}
+
+		/// <summary>
+		/// Saves a 3 x 2 image in the test's folder, as a BMP or a PNG by the name's extension.
+		/// </summary>
+		protected string SaveImage(string name)
+		{
+			string path = Path.Combine(folder, name);
+			using(Bitmap bitmap = new Bitmap(3, 2))
+			{
+				bitmap.SetPixel(0, 0, Color.Red);
+				bitmap.SetPixel(2, 1, Color.Blue);
+				bitmap.Save(path, name.EndsWith(".bmp") ? ImageFormat.Bmp : ImageFormat.Png);
+			}
+			return path;
+		}
+
+		/// <summary>
+		/// Starts a timer that hands the next window opened over the form, a message box or a file
+		/// dialog, to answer, which must close it.
+		/// </summary>
+		protected void Answer(Action<Form> answer)
+		{
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach(Form open in Application.OpenForms)
+				{
+					if(open != form)
+					{
+						timer.Stop();
+						answer(open);
+						return;
+					}
+				}
+			};
+			timer.Start();
 		}
 	}
 }
