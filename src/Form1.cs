@@ -1120,7 +1120,7 @@ namespace DibalImageDemoCSharp
 				if(ds.Tables["ImageScales"].Rows.Count >0 && ds.Tables["Images"].Rows.Count>0)
 				{
 					// Concatenate appends (iAppend 1) and skips the overwrite prompt. Replace
-					// keeps iAppend at 0 and asks before overwriting.
+					// asks before overwriting, and its first call (iAppend 0) starts the file anew.
 					if(rdbConcatenate.Checked)
 					{
 						saveFileDialog.OverwritePrompt=false;
@@ -1176,6 +1176,7 @@ namespace DibalImageDemoCSharp
 									iAppend,
 									dsi.assignPlu,
 									Convert.ToInt32(dr["ImgDisplaySize"]));
+								iAppend=1;
 							}
 						}
 					}
