@@ -80,26 +80,38 @@ namespace DibalImageDemoCSharp.Tests
 		}
 
 		/// <summary>
-		/// Starts a timer that hands the next window opened over the form, a message box or a file
-		/// dialog, to answer, which must close it.
+		/// Starts a timer that hands the next window to open, a message box or a file dialog, to
+		/// answer, which must close it. The timer ends with the test.
 		/// </summary>
 		protected void Answer(Action<Form> answer)
 		{
+			int open = Application.OpenForms.Count;
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				foreach(Form open in Application.OpenForms)
+				if(form.IsDisposed)
 				{
-					if(open != form)
-					{
-						timer.Stop();
-						answer(open);
-						return;
-					}
+					timer.Stop();
+				}
+				else if(Application.OpenForms.Count > open)
+				{
+					timer.Stop();
+					answer(Application.OpenForms[open]);
 				}
 			};
 			timer.Start();
+		}
+
+		protected static void ClickButton(Form window, string text)
+		{
+			foreach(Control control in window.Controls)
+			{
+				if(control is Button && control.Text == text)
+				{
+					((Button)control).PerformClick();
+				}
+			}
 		}
 	}
 }
