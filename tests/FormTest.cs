@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using DibalImageDemoCSharp;
 using Xunit;
 using Xunit.Sdk;
 using Xunit.v3;
@@ -72,8 +71,6 @@ namespace DibalImageDemoCSharp.Tests
 			string path = Path.Combine(folder, name);
 			using(Bitmap bitmap = new Bitmap(3, 2))
 			{
-				bitmap.SetPixel(0, 0, Color.Red);
-				bitmap.SetPixel(2, 1, Color.Blue);
 				bitmap.Save(path, name.EndsWith(".bmp") ? ImageFormat.Bmp : ImageFormat.Png);
 			}
 			return path;
@@ -110,6 +107,7 @@ namespace DibalImageDemoCSharp.Tests
 				if(control is Button && control.Text == text)
 				{
 					((Button)control).PerformClick();
+					return;
 				}
 			}
 		}
