@@ -1187,6 +1187,8 @@ namespace DibalImageDemoCSharp
 			}
 			catch(Exception ex)
 			{
+				btnImagefileGenerator.Enabled=true;
+				btnImageRegisterGenerator.Enabled=true;
 				throw(ex);
 			}
 		}
@@ -1480,6 +1482,8 @@ namespace DibalImageDemoCSharp
 			}
 			catch(Exception ex)
 			{
+				btnImageRegisterGenerator.Enabled=true;
+				btnImagefileGenerator.Enabled=true;
 				throw(ex);
 			}
 		}

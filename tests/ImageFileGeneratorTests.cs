@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -91,6 +92,17 @@ namespace DibalImageDemoCSharp.Tests
 				GenerateFile();
 				Assert.Equal(new string[] { "0;0;" + type[1] + ";3;2", "2;2;" + type[1] + ";3;2" }, Records());
 			}
+		}
+
+		[Fact]
+		public void AFailedFileLeavesBothButtonsEnabled()
+		{
+			SetImage(SaveImage("image.png"), "seven", "0");
+
+			Assert.Throws<FormatException>(() => GenerateFile());
+
+			Assert.True(Field<Button>("btnImageRegisterGenerator").Enabled);
+			Assert.True(Field<Button>("btnImagefileGenerator").Enabled);
 		}
 
 		[Fact]

@@ -93,6 +93,18 @@ namespace DibalImageDemoCSharp.Tests
 		}
 
 		[Fact]
+		public void AFailedSendLeavesBothButtonsEnabled()
+		{
+			StartScales("0");
+			SetImage(SaveImage("image.png"), "seven", "0");
+
+			Assert.Throws<FormatException>(() => Click("btnImageRegisterGenerator"));
+
+			Assert.True(Field<Button>("btnImageRegisterGenerator").Enabled);
+			Assert.True(Field<Button>("btnImagefileGenerator").Enabled);
+		}
+
+		[Fact]
 		public void SendAFolderOfNumberedImages()
 		{
 			int[] ports = StartScales("2");
