@@ -1113,6 +1113,7 @@ namespace DibalImageDemoCSharp
 			{
 				DibalImageStruct[] dsa = new DibalImageStruct[ds.Tables["Images"].Rows.Count];
 				int iAppend=0;
+				int iDisplaySize;
 
 				SaveFileDialog saveFileDialog = new SaveFileDialog();
 
@@ -1164,6 +1165,8 @@ namespace DibalImageDemoCSharp
 						// Each scale supplies its own master address and display size.
 						foreach(DataRow dr in ds.Tables["ImageScales"].Rows)
 						{
+							// An empty display size reads as 0, 7 Inches.
+							int.TryParse(Convert.ToString(dr["ImgDisplaySize"]),out iDisplaySize);
 							foreach(DibalImageStruct dsi in dsa)
 							{
 								//Generate the ImageFile for a especific Scale on Master Bus
@@ -1175,7 +1178,7 @@ namespace DibalImageDemoCSharp
 									saveFileDialog.FileName,
 									iAppend,
 									dsi.assignPlu,
-									Convert.ToInt32(dr["ImgDisplaySize"]));
+									iDisplaySize);
 								iAppend=1;
 							}
 						}
@@ -1211,6 +1214,7 @@ namespace DibalImageDemoCSharp
 				string sRet=string.Empty;
 				string sFilePath=string.Empty;
 				int index=0; 
+				int iDisplaySize;
 				#endregion
 
 				if(chkImageFile.Checked)
@@ -1233,17 +1237,19 @@ namespace DibalImageDemoCSharp
 				//Grouping of the scales by display size
 				foreach(DataRow dr in dtScales.Rows)
 				{
-					if(Convert.ToInt32(dr["ImgDisplaySize"])==0)
+					// An empty display size reads as 0, 7 Inches.
+					int.TryParse(Convert.ToString(dr["ImgDisplaySize"]),out iDisplaySize);
+					if(iDisplaySize==0)
 					{
 						alScales500.Add(ds[index]);
 						index++;
 					}
-					else if(Convert.ToInt32(dr["ImgDisplaySize"])==1)
+					else if(iDisplaySize==1)
 					{
 						alScales.Add(ds[index]);
 						index++;
 					}
-					else if(Convert.ToInt32(dr["ImgDisplaySize"])==2)
+					else if(iDisplaySize==2)
 					{
 						alScalesS15.Add(ds[index]);
 						index++;

@@ -95,6 +95,17 @@ namespace DibalImageDemoCSharp.Tests
 		}
 
 		[Fact]
+		public void AScaleRowWithoutADisplaySizeIsWrittenAsSevenInch()
+		{
+			Table("ImageScales").Rows[1]["ImgDisplaySize"] = DBNull.Value;
+			SetImage(SaveImage("image.png"), "7", "0");
+
+			GenerateFile();
+
+			Assert.Equal(new string[] { "0;0;2;7;1;3;2", "0;2;2;7;1;3;2" }, Records());
+		}
+
+		[Fact]
 		public void AFailedFileLeavesBothButtonsEnabled()
 		{
 			SetImage(SaveImage("image.png"), "seven", "0");

@@ -93,6 +93,19 @@ namespace DibalImageDemoCSharp.Tests
 		}
 
 		[Fact]
+		public void AScaleRowWithoutADisplaySizeIsSentToAsASevenInchScale()
+		{
+			int[] ports = StartScales("0", "0");
+			Table("ImageScales").Rows[1]["ImgDisplaySize"] = DBNull.Value;
+			SetImage(SaveImage("image.png"), "7", "0");
+
+			SendImages();
+
+			Assert.Equal("port " + ports[0] + ": master 0, id 7, type 2, assignPlu 1, 3x2", NextScaleLine());
+			Assert.Equal("port " + ports[1] + ": master 2, id 7, type 2, assignPlu 1, 3x2", NextScaleLine());
+		}
+
+		[Fact]
 		public void AFailedSendLeavesBothButtonsEnabled()
 		{
 			StartScales("0");
