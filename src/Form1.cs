@@ -957,7 +957,7 @@ namespace DibalImageDemoCSharp
 				if(chkImageFile.Checked)
 				{
 					// If no row qualifies, this array, sized to the row count and left unfilled,
-					// is what gets returned. The send loops skip entries whose path is null.
+					// is what gets returned. The send and file loops skip entries whose path is null.
 					diArray = new DibalImageStruct[ds.Tables["Images"].Rows.Count];
 					foreach(DataRow dr in ds.Tables["Images"].Rows)
 					{
@@ -1170,15 +1170,16 @@ namespace DibalImageDemoCSharp
 							foreach(DibalImageStruct dsi in dsa)
 							{
 								//Generate the ImageFile for a especific Scale on Master Bus
-								DibalImage.ImagePalletized.ImageFileGeneratorBytes(
-									Convert.ToInt32(dr["ImgMasterAddress"]),
-									dsi.type,
-									dsi.id,
-									dsi.path,
-									saveFileDialog.FileName,
-									iAppend,
-									dsi.assignPlu,
-									iDisplaySize);
+								if(dsi.path!=null)
+									DibalImage.ImagePalletized.ImageFileGeneratorBytes(
+										Convert.ToInt32(dr["ImgMasterAddress"]),
+										dsi.type,
+										dsi.id,
+										dsi.path,
+										saveFileDialog.FileName,
+										iAppend,
+										dsi.assignPlu,
+										iDisplaySize);
 								iAppend=1;
 							}
 						}
@@ -1187,6 +1188,7 @@ namespace DibalImageDemoCSharp
 					btnImagefileGenerator.Enabled=true;
 					btnImageRegisterGenerator.Enabled=true;
 				}
+				saveFileDialog.Dispose();
 			}
 			catch(Exception ex)
 			{
