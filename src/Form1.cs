@@ -1274,7 +1274,7 @@ namespace DibalImageDemoCSharp
 							if(chkImageFolder.Checked)
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendMultiImagestoSingleScale(
+									sRet+=DibalImage.ImagePalletized.SendMultiImagestoSingleScale(
 										dsMaster[0],
 										image.type,
 										image.path,
@@ -1287,7 +1287,7 @@ namespace DibalImageDemoCSharp
 							else
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendImagetoSingleScale(
+									sRet+=DibalImage.ImagePalletized.SendImagetoSingleScale(
 										dsMaster[0],
 										image.type,
 										image.id,
@@ -1307,7 +1307,7 @@ namespace DibalImageDemoCSharp
 							if(chkImageFolder.Checked)
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendMultiImagestoMultiScales(
+									sRet+=DibalImage.ImagePalletized.SendMultiImagestoMultiScales(
 										dsMaster,
 										dsMaster.Length,
 										image.type,
@@ -1321,7 +1321,7 @@ namespace DibalImageDemoCSharp
 							else
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendImagetoMultiScales(
+									sRet+=DibalImage.ImagePalletized.SendImagetoMultiScales(
 										dsMaster,
 										dsMaster.Length,
 										image.type,
@@ -1347,7 +1347,7 @@ namespace DibalImageDemoCSharp
 							if(chkImageFolder.Checked)
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendMultiImagestoSingleScale(
+									sRet+=DibalImage.ImagePalletized.SendMultiImagestoSingleScale(
 										dsMaster[0],
 										image.type,
 										image.path,
@@ -1360,7 +1360,7 @@ namespace DibalImageDemoCSharp
 							else
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendImagetoSingleScale(
+									sRet+=DibalImage.ImagePalletized.SendImagetoSingleScale(
 										dsMaster[0],
 										image.type,
 										image.id,
@@ -1380,7 +1380,7 @@ namespace DibalImageDemoCSharp
 							if(chkImageFolder.Checked)
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendMultiImagestoMultiScales(
+									sRet+=DibalImage.ImagePalletized.SendMultiImagestoMultiScales(
 										dsMaster,
 										dsMaster.Length,
 										image.type,
@@ -1394,7 +1394,7 @@ namespace DibalImageDemoCSharp
 							else
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendImagetoMultiScales(
+									sRet+=DibalImage.ImagePalletized.SendImagetoMultiScales(
 										dsMaster,
 										dsMaster.Length,
 										image.type,
@@ -1420,7 +1420,7 @@ namespace DibalImageDemoCSharp
 							if(chkImageFolder.Checked)
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendMultiImagestoSingleScale(
+									sRet+=DibalImage.ImagePalletized.SendMultiImagestoSingleScale(
 										dsMaster[0],
 										image.type,
 										image.path,
@@ -1433,7 +1433,7 @@ namespace DibalImageDemoCSharp
 							else
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendImagetoSingleScale(
+									sRet+=DibalImage.ImagePalletized.SendImagetoSingleScale(
 										dsMaster[0],
 										image.type,
 										image.id,
@@ -1453,7 +1453,7 @@ namespace DibalImageDemoCSharp
 							if(chkImageFolder.Checked)
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendMultiImagestoMultiScales(
+									sRet+=DibalImage.ImagePalletized.SendMultiImagestoMultiScales(
 										dsMaster,
 										dsMaster.Length,
 										image.type,
@@ -1467,7 +1467,7 @@ namespace DibalImageDemoCSharp
 							else
 							{
 								if(image.path!=null)
-									sRet=DibalImage.ImagePalletized.SendImagetoMultiScales(
+									sRet+=DibalImage.ImagePalletized.SendImagetoMultiScales(
 										dsMaster,
 										dsMaster.Length,
 										image.type,
@@ -1484,8 +1484,7 @@ namespace DibalImageDemoCSharp
 				}
 				btnImageRegisterGenerator.Enabled=true;
 				btnImagefileGenerator.Enabled=true;
-				// sRet is overwritten by each send, so this shows only the last call's result. It
-				// stays empty if nothing was sent.
+				// sRet gathers every send's result. It stays empty if nothing was sent.
 				MessageBox.Show(sRet);
 			}
 			catch(Exception ex)

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Diagnostics;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -89,7 +90,7 @@ namespace DibalImageDemoCSharp.Tests
 			{
 				Assert.Equal("port " + ports[i] + ": master " + 2 * i + ", id 7, type 2, assignPlu 1, 3x2", NextScaleLine());
 			}
-			Assert.Equal("127.0.0.1:" + ports[2] + " OK", message.Trim());
+			Assert.Equal(string.Join(Environment.NewLine, ports.Select(port => "127.0.0.1:" + port + " OK")), message.Trim());
 		}
 
 		[Fact]
