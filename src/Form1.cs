@@ -835,7 +835,7 @@ namespace DibalImageDemoCSharp
 			try
 			{
 				int iNumber=0;
-				string iIpAddress="192.168.1.";
+				string sIpAddress="192.168.1.";
 				int iRxPort=3000;
 
 				// Generating replaces the current list rather than adding to it.
@@ -850,7 +850,7 @@ namespace DibalImageDemoCSharp
 				{
 					DataRow dr = ds.Tables["ImageScales"].NewRow();
 					dr["ImgMasterAddress"]=Convert.ToString(i*2-2);
-					dr["ImgIpAddress"]=Convert.ToString(iIpAddress + i);
+					dr["ImgIpAddress"]=Convert.ToString(sIpAddress + i);
 					dr["ImgReceptionPortRx"]=Convert.ToString(iRxPort);
 					// 0 matches the "0" entry of the model lookup, shown as MODEL500RANGE. Display
 					// size 0 is "7 Inches".
@@ -876,12 +876,12 @@ namespace DibalImageDemoCSharp
 			ArrayList alScales;
 
 			int iMaster;
-			string iIp;
+			string sIp;
 			int iRx;
 			int iTx;
-			string iModel;
-			string iReserved;
-			string iReserved2;
+			string sModel;
+			string sReserved;
+			string sReserved2;
 			int iGroup;
 			string sUserData;
 
@@ -891,14 +891,14 @@ namespace DibalImageDemoCSharp
 				alScales = new ArrayList();
 
 				iMaster=0;
-				iIp=string.Empty;
+				sIp=string.Empty;
 				// The transmit port is 3001 for every scale; only the receive port comes from the
 				// grid.
 				iTx=3001;
 				iRx=3000;
-				iModel=MODEL500RANGE;
-				iReserved=string.Empty;
-				iReserved2=string.Empty;
+				sModel=MODEL500RANGE;
+				sReserved=string.Empty;
+				sReserved2=string.Empty;
 				iGroup=0;
 				sUserData=string.Empty;
 
@@ -910,7 +910,7 @@ namespace DibalImageDemoCSharp
 					int.TryParse(Convert.ToString(dr["ImgGroup"]),out iGroup);
 					if(!string.IsNullOrEmpty(Convert.ToString(dr["ImgIpAddress"])))
 					{
-						iIp = Convert.ToString(dr["ImgIpAddress"]); 
+						sIp = Convert.ToString(dr["ImgIpAddress"]); 
 					}
 					int.TryParse(Convert.ToString(dr["ImgReceptionPortRx"]),out iRx);
 					if(!string.IsNullOrEmpty(Convert.ToString(dr["ImgModel"])))
@@ -919,14 +919,14 @@ namespace DibalImageDemoCSharp
 						// MODELLSERIES.
 						if(Convert.ToString(dr["ImgModel"]) == "0")
 						{
-							iModel = MODEL500RANGE;
+							sModel = MODEL500RANGE;
 						}
 						else
 						{
-							iModel = MODELLSERIES;
+							sModel = MODELLSERIES;
 						}
 					}
-					ds = new DibalScale(iMaster,iIp,iTx,iRx,iModel,iReserved,iReserved2,iGroup,sUserData);
+					ds = new DibalScale(iMaster,sIp,iTx,iRx,sModel,sReserved,sReserved2,iGroup,sUserData);
 					alScales.Add(ds);
 					scaleArray = (DibalScale[])alScales.ToArray(typeof(DibalScale));
 				}
