@@ -1210,9 +1210,9 @@ namespace DibalImageDemoCSharp
 				DibalScale[] ds = new DibalScale[this.ds.Tables["ImageScales"].Rows.Count];
 				DibalImageStruct[] dsi;
 
-				ArrayList alScales500=new ArrayList();
-				ArrayList alScales=new ArrayList();
-				ArrayList alScalesS15=new ArrayList();
+				ArrayList alScales7Inches=new ArrayList();
+				ArrayList alScales12Inches=new ArrayList();
+				ArrayList alScales15Inches=new ArrayList();
 				string sRet=string.Empty;
 				string sFilePath=string.Empty;
 				int index=0; 
@@ -1243,26 +1243,26 @@ namespace DibalImageDemoCSharp
 					int.TryParse(Convert.ToString(dr["ImgDisplaySize"]),out iDisplaySize);
 					if(iDisplaySize==0)
 					{
-						alScales500.Add(ds[index]);
+						alScales7Inches.Add(ds[index]);
 						index++;
 					}
 					else if(iDisplaySize==1)
 					{
-						alScales.Add(ds[index]);
+						alScales12Inches.Add(ds[index]);
 						index++;
 					}
 					else if(iDisplaySize==2)
 					{
-						alScalesS15.Add(ds[index]);
+						alScales15Inches.Add(ds[index]);
 						index++;
 					}
 				}
 
 				DibalScale[] dsMaster;
 				//Send images to the 7 inches display scales
-				if(alScales500.Count > 0)
+				if(alScales7Inches.Count > 0)
 				{
-					dsMaster = (DibalScale[])alScales500.ToArray(typeof(DibalScale));
+					dsMaster = (DibalScale[])alScales7Inches.ToArray(typeof(DibalScale));
 					// A lone scale in a size group gets the single-scale call. Two or more get one
 					// multi-scale call per image.
 					if(dsMaster.Length == 1)
@@ -1337,9 +1337,9 @@ namespace DibalImageDemoCSharp
 					}
 				}
 				//Send images to the 12 inches display scales
-				if(alScales.Count > 0)
+				if(alScales12Inches.Count > 0)
 				{
-					dsMaster = (DibalScale[])alScales.ToArray(typeof(DibalScale));
+					dsMaster = (DibalScale[])alScales12Inches.ToArray(typeof(DibalScale));
 					if(dsMaster.Length == 1)
 					{
 						foreach(DibalImageStruct image in dsi)
@@ -1410,9 +1410,9 @@ namespace DibalImageDemoCSharp
 					}
 				}
 				//Send images to the 15 inches display scales
-				if(alScalesS15.Count > 0)
+				if(alScales15Inches.Count > 0)
 				{
-					dsMaster = (DibalScale[])alScalesS15.ToArray(typeof(DibalScale));
+					dsMaster = (DibalScale[])alScales15Inches.ToArray(typeof(DibalScale));
 					if(dsMaster.Length == 1)
 					{
 						foreach(DibalImageStruct image in dsi)
