@@ -869,7 +869,7 @@ namespace DibalImageDemoCSharp
 
 		private DibalScale[] GetScales(DataTable dtScales)
 		{
-			DibalScale ds;
+			DibalScale dsScale;
 
 			DibalScale[] scaleArray;
 
@@ -926,8 +926,8 @@ namespace DibalImageDemoCSharp
 							sModel = MODELLSERIES;
 						}
 					}
-					ds = new DibalScale(iMaster,sIp,iTx,iRx,sModel,sReserved,sReserved2,iGroup,sUserData);
-					alScales.Add(ds);
+					dsScale = new DibalScale(iMaster,sIp,iTx,iRx,sModel,sReserved,sReserved2,iGroup,sUserData);
+					alScales.Add(dsScale);
 					scaleArray = (DibalScale[])alScales.ToArray(typeof(DibalScale));
 				}
 				// The result holds one scale per row, in row order, and is empty for an empty
@@ -1203,11 +1203,9 @@ namespace DibalImageDemoCSharp
 			try
 			{
 				#region DataTableDeclaration
-				DataTable dtScales = this.ds.Tables["ImageScales"];
+				DataTable dtScales = ds.Tables["ImageScales"];
 
-				// Inside this method ds names the scale array, and the DataSet is reached as
-				// this.ds.
-				DibalScale[] ds = new DibalScale[this.ds.Tables["ImageScales"].Rows.Count];
+				DibalScale[] dsScales = new DibalScale[ds.Tables["ImageScales"].Rows.Count];
 				DibalImageStruct[] dsi;
 
 				ArrayList alScales7Inches=new ArrayList();
@@ -1221,18 +1219,18 @@ namespace DibalImageDemoCSharp
 
 				if(chkImageFile.Checked)
 				{
-					dsi = new DibalImageStruct[this.ds.Tables["Images"].Rows.Count];
+					dsi = new DibalImageStruct[ds.Tables["Images"].Rows.Count];
 				}
 				else
 				{
-					dsi = new DibalImageStruct[this.ds.Tables["ImageFolder"].Rows.Count];
+					dsi = new DibalImageStruct[ds.Tables["ImageFolder"].Rows.Count];
 				}
 
 				btnImagefileGenerator.Enabled=false;
 				btnImageRegisterGenerator.Enabled=false;
 	
 				//Get DibalScale[] with all the elements in the DataGridView
-				ds = GetScales(dtScales);
+				dsScales = GetScales(dtScales);
 
 				//Get DibalImage[] with all the elements in the DataGridView
 				dsi = GetImages();
@@ -1243,17 +1241,17 @@ namespace DibalImageDemoCSharp
 					int.TryParse(Convert.ToString(dr["ImgDisplaySize"]),out iDisplaySize);
 					if(iDisplaySize==0)
 					{
-						alScales7Inches.Add(ds[index]);
+						alScales7Inches.Add(dsScales[index]);
 						index++;
 					}
 					else if(iDisplaySize==1)
 					{
-						alScales12Inches.Add(ds[index]);
+						alScales12Inches.Add(dsScales[index]);
 						index++;
 					}
 					else if(iDisplaySize==2)
 					{
-						alScales15Inches.Add(ds[index]);
+						alScales15Inches.Add(dsScales[index]);
 						index++;
 					}
 				}
