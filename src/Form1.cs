@@ -56,7 +56,6 @@ namespace DibalImageDemoCSharp
 		private System.Windows.Forms.CheckBox chkImageFolder;
 		private System.Windows.Forms.CheckBox chkImageFile;
 
-		private string rutaImage = string.Empty;
 		private DataSet ds = new DataSet();
 
 		/// <summary>
@@ -950,7 +949,6 @@ namespace DibalImageDemoCSharp
 			int iType;
 			int iAssignPlu;
 			try{
-				di = new DibalImageStruct();
 				alDibalImageStruct = new ArrayList();
 				iType=0;
 				iAssignPlu=0;
@@ -1111,7 +1109,7 @@ namespace DibalImageDemoCSharp
 		{
 			try
 			{
-				DibalImageStruct[] dsa = new DibalImageStruct[ds.Tables["Images"].Rows.Count];
+				DibalImageStruct[] dsa;
 				int iAppend=0;
 				int iDisplaySize;
 
@@ -1205,26 +1203,16 @@ namespace DibalImageDemoCSharp
 				#region DataTableDeclaration
 				DataTable dtScales = ds.Tables["ImageScales"];
 
-				DibalScale[] dsScales = new DibalScale[ds.Tables["ImageScales"].Rows.Count];
+				DibalScale[] dsScales;
 				DibalImageStruct[] dsi;
 
 				ArrayList alScales7Inches=new ArrayList();
 				ArrayList alScales12Inches=new ArrayList();
 				ArrayList alScales15Inches=new ArrayList();
 				string sRet=string.Empty;
-				string sFilePath=string.Empty;
 				int index=0; 
 				int iDisplaySize;
 				#endregion
-
-				if(chkImageFile.Checked)
-				{
-					dsi = new DibalImageStruct[ds.Tables["Images"].Rows.Count];
-				}
-				else
-				{
-					dsi = new DibalImageStruct[ds.Tables["ImageFolder"].Rows.Count];
-				}
 
 				btnImagefileGenerator.Enabled=false;
 				btnImageRegisterGenerator.Enabled=false;
