@@ -849,12 +849,12 @@ namespace DibalImageDemoCSharp
 				{
 					DataRow dr = ds.Tables["ImageScales"].NewRow();
 					dr["ImgMasterAddress"]=Convert.ToString(i*2-2);
-					dr["ImgIpAddress"]=Convert.ToString(sIpAddress + i);
+					dr["ImgIpAddress"]=sIpAddress + i;
 					dr["ImgReceptionPortRx"]=Convert.ToString(iRxPort);
 					// 0 matches the "0" entry of the model lookup, shown as MODEL500RANGE. Display
 					// size 0 is "7 Inches".
 					dr["ImgModel"]=0;//Dibal500
-					dr["ImgGroup"]=Convert.ToString(0);
+					dr["ImgGroup"]="0";
 					dr["ImgDisplaySize"]=0;//Display7Inches
 					ds.Tables["ImageScales"].Rows.Add(dr);
 				}
