@@ -212,7 +212,7 @@ namespace DibalImageDemoCSharp
 			lblDibalImageVersion.Size = new System.Drawing.Size(189, 23);
 			lblDibalImageVersion.TabIndex = 33;
 			lblDibalImageVersion.Text = "DibalImage.dll 1.0.0.3";
-			lblDibalImageVersion.Click += new System.EventHandler(label2_Click);
+			lblDibalImageVersion.Click += new System.EventHandler(lblDibalImageVersion_Click);
 			// 
 			// panel2
 			// 
@@ -1493,7 +1493,7 @@ namespace DibalImageDemoCSharp
 		}
 		#endregion
 
-		private void label2_Click(object sender, EventArgs e)
+		private void lblDibalImageVersion_Click(object sender, EventArgs e)
 		{
 
 		}
